@@ -13,7 +13,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             // The type must match exactly, so a view model derived from TViewModelType is refused
             // here.
             if (viewModel.GetType() != typeof(TViewModelType))
-                throw new ArgumentException(Resources.WinFormsApplicationViewTemplate_CreateControl_not_suppored_Exception, "viewModel");
+                throw new ArgumentException(Properties.Resources.WinFormsApplicationViewTemplate_CreateControl_not_suppored_Exception, "viewModel");
 
             return CreateControl((TViewModelType)viewModel, uiManager);
         }

@@ -13,7 +13,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             // The type must match exactly: a subclass of TViewModelType is rejected too, so each
             // derived view model needs its own template.
             if (viewModel.GetType() !=  typeof(TViewModelType))
-                throw new ArgumentException(Resources.WinFormsControlTemplate_CreateControl_not_supported_Exception, "viewModel");
+                throw new ArgumentException(Properties.Resources.WinFormsControlTemplate_CreateControl_not_supported_Exception, "viewModel");
 
             return CreateControl((TViewModelType)viewModel, applicationView);
         }
