@@ -393,6 +393,29 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
                 _minimumSize = new Size(width, height);
             }
         }
+
+        private void ResizeSubControls()
+        {
+            // The same budget as UpdateMinimumSize: half its border allowance on each side, 3 of
+            // the 6 extra pixels before the first field, 5 pixels for each dot, and the fields
+            // share what is left.
+            int border = (BorderStyle == BorderStyle.Fixed3D) ? 3 : (BorderStyle == BorderStyle.FixedSingle) ? 2 : 0;
+            int fieldWidth = (ClientSize.Width - (2 * border) - (5 * _dots.Length) - 6) / _fields.Length;
+            int top = (ClientSize.Height - _fields[0].Height) / 2;
+            int left = border + 3;
+
+            for (int index = 0; index < _fields.Length; index++)
+            {
+                _fields[index].SetBounds(left, top, fieldWidth, _fields[index].Height);
+                left += fieldWidth;
+                if (index < _dots.Length)
+                {
+                    // Each dot keeps its measured size and is centred on its 5 pixel slot.
+                    _dots[index].Location = new Point(left + ((5 - _dots[index].Width) / 2), top);
+                    left += 5;
+                }
+            }
+        }
         #endregion
     }
 }
