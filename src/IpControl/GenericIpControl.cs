@@ -227,9 +227,11 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
         protected override void OnEnter(EventArgs e)
         {
             base.OnEnter (e);
-            // Focus that reaches the outer control always lands in the first field with its text
-            // selected.
-            _fields[0].TakeFocus(FocusTransferredDirection.Forward, TextSelection.All);
+            // Focus that reaches the outer control from outside lands in the first field with its
+            // text selected. Mono raises Enter also when focus moves between two fields, while
+            // one of them still has it; that move keeps its target.
+            if (!Focused)
+                _fields[0].TakeFocus(FocusTransferredDirection.Forward, TextSelection.All);
         }
         /// <summary>
         /// Raises the FontChanged event

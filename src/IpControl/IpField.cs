@@ -141,7 +141,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
 
             base.OnTextChanged(e);
 
-            bool complete = _digitTyped && TextLength == MaxLength && SelectionStart == TextLength;
+            bool complete = _digitTyped && TextLength == MaxLength;
             _digitTyped = false;
             if (complete)
                 RaiseFocusTransferred(FocusTransferredDirection.Forward, TextSelection.All);
