@@ -310,8 +310,10 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 			if (result == null)
 			{
 				result = new NavigationTreeNode();
-				result.AttachViewModelElement(rootElement);
 			}
+
+			// Die Node einer Vorlage kommt ungebunden, daher wird jede Node hier gebunden.
+			result.AttachViewModelElement(rootElement);
 
 			return result;
 		}
