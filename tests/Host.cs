@@ -116,6 +116,47 @@ internal sealed class Host : ILogService, IDisposable
         Send(control, 0x0100, (IntPtr)key);
     }
 
+    /// <summary>
+    /// Asks for help on the control, as Windows does when F1 is pressed (WM_HELP).
+    /// </summary>
+    public static void AskHelp(Control control)
+    {
+        Send(control, 0x0053, IntPtr.Zero);
+    }
+
+    /// <summary>
+    /// Clicks the control.
+    /// </summary>
+    public static void Click(Control control)
+    {
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+    }
+
+    /// <summary>
+    /// The tooltip the application view shows for the control.
+    /// </summary>
+    public static string TooltipOf(ApplicationView view, Control control)
+    {
+        var toolTip = (ToolTip)typeof(ApplicationView).GetField("_tooltipControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+        return toolTip.GetToolTip(control);
+    }
+
+    /// <summary>
+    /// Sends real X key events (xdotool) to the form, the pointer over the focused control,
+    /// and lets the form handle them.
+    /// </summary>
+    public static void Keyboard(Control focused, string keys)
+    {
+        var center = focused.PointToScreen(new Point(focused.Width / 2, focused.Height / 2));
+        var xdotool = System.Diagnostics.Process.Start("xdotool", "mousemove --sync " + center.X + " " + center.Y + " " + keys);
+        while (!xdotool.HasExited)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+        Application.DoEvents();
+    }
+
     public void Dispose()
     {
         Manager.Dispose();
