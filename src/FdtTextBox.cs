@@ -53,6 +53,20 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 			base.WndProc (ref m);
 		}
 
+		/// <summary>
+		/// Mono pastes Ctrl+V and Shift+Insert itself, without a WM_PASTE message, so these keys
+		/// pass the Pasting handlers too; a cancelled paste marks the key handled.
+		/// </summary>
+		protected override void OnKeyDown (KeyEventArgs e)
+		{
+			base.OnKeyDown (e);
+			if (!e.Handled && (e.KeyData == (Keys.Control | Keys.V) || e.KeyData == (Keys.Shift | Keys.Insert))) {
+				var ce = new CancelEventArgs ();
+				this.OnPaste (ce);
+				e.Handled = ce.Cancel;
+			}
+		}
+
 		#endregion
 
 		// Message sent when a 'paste' operation is requested.

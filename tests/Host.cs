@@ -148,7 +148,7 @@ internal sealed class Host : ILogService, IDisposable
     public static void Keyboard(Control focused, string keys)
     {
         var center = focused.PointToScreen(new Point(focused.Width / 2, focused.Height / 2));
-        var xdotool = System.Diagnostics.Process.Start("xdotool", "mousemove --sync " + center.X + " " + center.Y + " " + keys);
+        var xdotool = System.Diagnostics.Process.Start("xdotool", "mousemove " + center.X + " " + center.Y + " " + keys);
         while (!xdotool.HasExited)
         {
             Application.DoEvents();
