@@ -117,7 +117,8 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
             }
             else if (e.KeyChar >= '0' && e.KeyChar <= '9')
             {
-                _digitTyped = true;
+                // Only a digit that fits is inserted and changes the text.
+                _digitTyped = TextLength - SelectionLength < MaxLength;
             }
             else if (!char.IsControl(e.KeyChar))
             {
