@@ -111,6 +111,11 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
          if (noName || propertyName == "Choices")
          {
             SetChoices(ViewModelElement.Choices);
+            // Choices that come after the attach are laid out here; the attach lays out its own.
+            if (!noName)
+            {
+               ResizeControls();
+            }
          }
 
          if (noName || propertyName == "Enabled" ||
@@ -137,6 +142,12 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
          }
 
          base.Dispose(disposing);
+
+         // A disposed control stops following its view model.
+         if (disposing)
+         {
+            ReleaseViewModelElement();
+         }
       }
 
       #endregion Protected
@@ -147,8 +158,8 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
       private void DispatchValue()
       {
          string value = GetValue();
-         // Checking a button also clears another, raising CheckedChanged twice; this comparison
-         // keeps an unchanged value from being written back.
+         // Checking a button from the view model raises CheckedChanged too; this comparison keeps
+         // an unchanged value from being written back.
          if (ViewModelElement.Value != value)
          {
             ViewModelElement.ApplyValueFromString(value);
@@ -181,7 +192,12 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
       private void RadioButtonCheckedChanged(object sender, EventArgs e)
       {
-         DispatchValue();
+         // Only the button that becomes checked writes the value; the one that is cleared on the
+         // way would report no choice at all.
+         if (((RadioButton)sender).Checked)
+         {
+            DispatchValue();
+         }
       }
 
       private void ResizeControls()
@@ -243,8 +259,8 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
          // The option control never shows a unit; the buttons take its place.
          UnitControl.Visible = false;
          // All buttons share one width and left edge, so the first button's right edge is the
-         // width of the whole control.
-         Control last = _buttons == null ? (Control)stateIcon : _buttons[0];
+         // width of the whole control; with no buttons the control ends at the icon.
+         Control last = (_buttons == null || _buttons.Length == 0) ? (Control)stateIcon : _buttons[0];
          this.Size = new Size(last.Right, height);
       }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -184,6 +185,28 @@ public class ChoiceControlTests : IDisposable
 
         viewModel.ReadOnly = true;
         Assert.All(buttons, b => Assert.False(b.Enabled));
+
+        // A change from code writes no empty value back on its way to the new choice.
+        var written = new List<string>();
+        viewModel.PropertyChanged += (s, e) => written.Add(viewModel.Value);
+        viewModel.Value = "1";
+        Assert.Equal(new[] { "1" }, written);
+        Assert.True(buttons[1].Checked);
+    }
+
+    [Fact]
+    public void AnOptionControlWithoutChoicesLaysOutTheChoicesThatCome()
+    {
+        var empty = _host.Show<FdtOptionControl>(new OptionControlViewModel());
+        Assert.Equal(Host.Find<ParameterStateIcon>(empty).Right, empty.Width);
+
+        var viewModel = new OptionControlViewModel { Choices = null };
+        var control = _host.Show<FdtOptionControl>(viewModel);
+        viewModel.Choices = WithChoices(new OptionControlViewModel()).Choices;
+        var buttons = Host.FindAll<OptionRadioButton>(control);
+        Assert.Equal(new[] { 0, 26 }, buttons.Select(b => b.Top));
+        Assert.Equal(buttons[0].Right, control.Width);
+        Assert.Equal(42, control.Height);
     }
 
     [Fact]
