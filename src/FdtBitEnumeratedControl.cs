@@ -106,6 +106,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                     //イベントハンドラ解除、ビューモデル解除
                     bitEnumeratedCheckBox.EnabledChanged -= HandleBitEnumeratedCheckBoxEnabledChanged;
                     bitEnumeratedCheckBox.ReleaseViewModelElement();
+                    bitEnumeratedCheckBox.Dispose();
                 }
 
                 //インスタンス破棄
@@ -119,13 +120,13 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         /// <param name="enumerators"></param>
         private void CreateBitEnumerators(IList<BitEnumeratorViewModel> enumerators)
         {
-            //まだ未作成で、viewModelElement.BitEnumeratorsが有効な場合
-            if ((_bitEnumeratedCheckBoxes == null) && (enumerators != null))
+            //まだ未作成の場合
+            if (_bitEnumeratedCheckBoxes == null)
             {
                 //チェックボタン群要確保
-                int nElement = enumerators.Count;
-                // A zero-length list gives an empty array, not null, so later layout code can
-                // still enumerate it.
+                int nElement = (enumerators != null) ? enumerators.Count : 0;
+                // A zero-length or missing list gives an empty array, not null, so later layout
+                // code can still enumerate it.
                 _bitEnumeratedCheckBoxes = new BitEnumeratedCheckBox[nElement];
 
                 for (int i = 0; i < nElement; i++)

@@ -224,6 +224,10 @@ public class ChoiceControlTests : IDisposable
         Assert.True(first.BitSet);
         first.BitSet = false;
         Assert.False(boxes[0].Checked);
+
+        // A view model without a list shows no check boxes.
+        control = _host.Show<FdtBitEnumeratedControl>(new BitEnumeratedControlViewModel { BitEnumerators = null });
+        Assert.Empty(Host.FindAll<BitEnumeratedCheckBox>(control));
     }
 }
 
