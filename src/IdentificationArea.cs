@@ -66,7 +66,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
       set
       {
         _devicePictureBox.Image = value;
-        // A null image throws inside ResizePictureBox, which reads Image.Size.
+        // A null image clears the picture; ResizePictureBox then narrows the box to nothing.
         ResizePictureBox(false, _devicePictureBox);
       }
     }
@@ -245,7 +245,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
       int height = Height - 2 * Spacing;
       int width = Width - 2 * Spacing;
 
-      Size imageSize = pictureBox.Image.Size;
+      Size imageSize = pictureBox.Image != null ? pictureBox.Image.Size : Size.Empty;
       bool resized = false;
       if (imageSize.Height > height)
       {

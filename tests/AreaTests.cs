@@ -73,6 +73,10 @@ public class IdentificationAreaTests
             Assert.Equal(new Size(48, height), box.Size);
             Assert.Equal(PictureBoxSizeMode.CenterImage, box.SizeMode);
             Assert.Equal(8 + 48 + 8, area.Controls["_deviceNameLabel"].Left);
+
+            area.DevicePicture = null;
+            Assert.Null(area.DevicePicture);
+            Assert.Equal(8 + 8, area.Controls["_deviceNameLabel"].Left);
         }
     }
 }
