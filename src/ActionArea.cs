@@ -183,9 +183,10 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             //layout and create standard buttons
             if (ViewModelElement.StandardButtons != null)
             {
-                var helpButtonIndex = NumberOfButtons;
+                // The index the help icon has, or would have when it is hidden.
+                var helpButtonIndex = ViewModelElement.ShowHelpButton ? NumberOfButtons : NumberOfButtons + 1;
                 // Standard buttons take the tab indexes just below the help icon, for example 3
-                // custom and 2 standard with help give indexes 4 and 5.
+                // custom and 2 standard give indexes 4 and 5.
                 var standardButtonIndex = helpButtonIndex - ViewModelElement.StandardButtons.Count;
 
                 // Iterates backwards because buttons are placed right to left, keeping the list
@@ -275,8 +276,8 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             // Handlers are detached before Controls.Clear so that discarded buttons do not keep
             // references back to this control.
             ConnectEventHandlers(false);
-            // Cleared controls are removed but not disposed here.
-            Controls.Clear();
+            // Cleared controls are disposed, which also releases the buttons' view models.
+            Utility.ClearAndDispose(Controls);
 
             _customAreaMarker = 0;
             var right = Width - 10;

@@ -13,6 +13,21 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
     public static class Utility
     {
         /// <summary>
+        /// Removes every control from the collection and disposes it.
+        /// </summary>
+        /// <param name="controls">The controls to remove.</param>
+        internal static void ClearAndDispose(Control.ControlCollection controls)
+        {
+            var oldControls = new Control[controls.Count];
+            controls.CopyTo(oldControls, 0);
+            controls.Clear();
+            foreach (var control in oldControls)
+            {
+                control.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Measures the string as the ButtonBase would paint it with the set font.
         /// </summary>
         /// <remarks>

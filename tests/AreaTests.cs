@@ -280,5 +280,13 @@ public class ActionAreaTests : IDisposable
 
         Assert.Equal("Apply", ok.Text);
         Assert.False(ok.Enabled);
+
+        // A relayout disposes the old buttons and the help icon and lets go of their view models.
+        var helpIcon = Host.Find<PictureBox>(_area);
+        _viewModel.ShowHelpButton = false;
+        Assert.True(ok.IsDisposed);
+        Assert.True(helpIcon.IsDisposed);
+        Assert.Null(ok.ViewModelElement);
+        Assert.False(Button("Apply").Enabled);
     }
 }
