@@ -36,7 +36,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 				this.Selected -= this.HandleTabSelected;
 				this.ViewModelElement.PropertyChanged -= this.HandlePropertyChanged;
 
-				this.Controls.Clear ();
+				Utility.ClearAndDispose (this.Controls);
 				this.ViewModelElement = null;
 			}
 		}
@@ -73,6 +73,11 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
 		private void HandleTabSelected (object sender, TabControlEventArgs e)
 		{
+			// Clearing the pages selects no page (index -1) on Windows; there is no view to take then.
+			if (e.TabPageIndex < 0) {
+				return;
+			}
+
 			// Retrieve the active page app view
 			var applicationView = this.TabPages[e.TabPageIndex].Controls[0] as ApplicationView;
 			if (applicationView != null) {
@@ -82,8 +87,8 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
 		private void RebuildTabPages ()
 		{
-			// Clear the previous TabControl layout
-			this.Controls.Clear ();
+			// Clear the previous TabControl layout; the old pages are disposed with their views.
+			Utility.ClearAndDispose (this.Controls);
 
 			foreach (ApplicationViewBaseViewModel baseViewModel in this.ViewModelElement.ApplicationViews) {
 				if (baseViewModel != null && this._uiManager != null) {

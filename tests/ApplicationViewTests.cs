@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SydaRio.DtmManager.DtmUi.ViewModel;
 using SydaRio.DtmManager.DtmUi.WinFormsControls;
@@ -132,9 +133,18 @@ public class ApplicationViewTests
             Assert.Equal("second", tabbed.ActiveViewId);
             Assert.Same(second, tabs.ActiveApplicationView.ViewModelElement);
 
+            // Windows selects no page, index -1, while the old pages are cleared.
+            typeof(TabControl).GetMethod("OnSelected", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { new TabControlEventArgs(null, -1, TabControlAction.Selected) });
+            Assert.Equal("second", tabbed.ActiveViewId);
+            var oldPages = tabs.TabPages.Cast<TabPage>().ToList();
             tabbed.ApplicationViews = new List<ApplicationViewBaseViewModel> { new GenericApplicationViewViewModel { ApplicationViewId = "third", Label = "Third" } };
             Assert.Equal(new[] { "Third" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
             Assert.Equal("third", tabbed.ActiveViewId);
+            Assert.All(oldPages, p => Assert.True(p.IsDisposed));
+
+            var thirdPage = tabs.TabPages[0];
+            tabs.AttachViewModelElement(new GenericTabbedApplicationViewViewModel());
+            Assert.True(thirdPage.IsDisposed);
         }
     }
 
