@@ -113,8 +113,8 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             // Reset so an attach with no controls yields a width of 0.
             _calculatedLabelWidth = 0;
             // A fresh Label supplies the default font and text rendering mode used by the labels
-            // being sized.
-            var label = new Label();
+            // being sized; it is disposed once they are measured.
+            using (var label = new Label())
             using (var g = label.CreateGraphics())
             {
                 var font = label.Font;

@@ -125,12 +125,12 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             Point linePointLast = new Point(Width, (Height - HorizontalDividerHeight) / 2);
 
             //影の線描写
-            e.Graphics.DrawLine(new Pen(SystemBrushes.ButtonShadow, 1), linePointFirst, linePointLast);
+            e.Graphics.DrawLine(SystemPens.ButtonShadow, linePointFirst, linePointLast);
 
             //線の下に1pxずれた線描写
             linePointFirst.Offset(0, 1);
             linePointLast.Offset(0, 1);
-            e.Graphics.DrawLine(new Pen(SystemBrushes.ButtonHighlight), linePointFirst, linePointLast);
+            e.Graphics.DrawLine(SystemPens.ButtonHighlight, linePointFirst, linePointLast);
         }
         
         /// <summary>

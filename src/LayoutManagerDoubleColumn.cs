@@ -170,12 +170,12 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 				Point p1 = new Point((panel.Width - VerticalDividerWidth) / 2, 8);
 				Point p2 = new Point((panel.Width - VerticalDividerWidth) / 2, panel.Height - 8);
 
-				e.Graphics.DrawLine(new Pen(System.Drawing.SystemBrushes.ButtonShadow, 1f), p1, p2);
+				e.Graphics.DrawLine(System.Drawing.SystemPens.ButtonShadow, p1, p2);
 
 				p1.Offset(1, 0);
 				p2.Offset(1, 0);
 
-				e.Graphics.DrawLine(new Pen(System.Drawing.SystemBrushes.ButtonHighlight), p1, p2);
+				e.Graphics.DrawLine(System.Drawing.SystemPens.ButtonHighlight, p1, p2);
 			}
 		}
 	}

@@ -90,6 +90,12 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 				{
 					TextRenderer.DrawText(e.Graphics, this.Text, this.Font, new Point(16, 2), this.ForeColor);
 				}
+
+				// Nur der hier erstellte Pinsel wird freigegeben, nie ein System-Pinsel.
+				if (!this.ForeColor.IsSystemColor)
+				{
+					disabledTextBrush.Dispose();
+				}
 			}
 		}
 
