@@ -192,8 +192,13 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 this.Size = loadedImageSize;
                 _pictureBox.Size = loadedImageSize;
 
-                //イメージ設定
+                //イメージ設定 (差し替えた古い画像は破棄する)
+                Image oldImage = _pictureBox.Image;
                 _pictureBox.Image = image;
+                if (oldImage != null)
+                {
+                    oldImage.Dispose();
+                }
             }
         }
 
@@ -378,7 +383,11 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 //イメージサイズが指定されている場合
                 if (_useRealSize && image != null && image.Size != _size)
                 {
-                    image = new Bitmap(image, _size);
+                    //読み込んだ元画像は縮尺後に破棄する
+                    using (Image originalImage = image)
+                    {
+                        image = new Bitmap(originalImage, _size);
+                    }
                 }
 
                 return image;
