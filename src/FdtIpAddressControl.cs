@@ -120,6 +120,13 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
          }
 
          base.Dispose(disposing);
+
+         // Released after the base has run, so that an edit applied as focus leaves still reaches
+         // the view model.
+         if (disposing)
+         {
+            ReleaseViewModelElement();
+         }
       }
 
       #endregion Protected
@@ -129,7 +136,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
       private void HandleKeyPress(object sender, KeyPressEventArgs e)
       {
-         if (e.KeyChar == '\r' || e.KeyChar == '\r')
+         if ((e.KeyChar == '\r' || e.KeyChar == '\r') && ViewModelElement != null)
          {
             ViewModelElement.Value = _valueControl.IpAddress;
             e.Handled = true;
@@ -138,7 +145,11 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
       private void HandleLeave(object sender, EventArgs e)
       {
-         ViewModelElement.Value = _valueControl.IpAddress;
+         // Without a view model there is nowhere to write the address.
+         if (ViewModelElement != null)
+         {
+            ViewModelElement.Value = _valueControl.IpAddress;
+         }
       }
 
       private void HandleViewModelElementPropertyChanged(object sender, PropertyChangedEventArgs e)

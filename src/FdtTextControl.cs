@@ -366,6 +366,13 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 _components.Dispose();
             }
             base.Dispose(disposing);
+
+            // Released after the base has run, so that an edit applied as focus leaves still reaches
+            // the view model.
+            if (disposing)
+            {
+                ReleaseViewModelElement();
+            }
         }
 
         /// <summary>
