@@ -9,6 +9,7 @@
 using System;
 using System.Diagnostics;
 using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -99,8 +100,9 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
             set
             {
                 _borderStyle = value;
-                // The border takes space inside the client area, so the sub-controls are placed
-                // again and the control repainted.
+                // The border takes space inside the client area, so the minimum size is measured
+                // again, the sub-controls are placed again and the control repainted.
+                UpdateMinimumSize();
                 ResizeSubControls();
                 Invalidate();
             }
@@ -143,8 +145,9 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
             }
             set
             {
-                // A null value is ignored and the fields keep their contents.
-                if (value != null)
+                // A null value or one that is no IPv4 address is ignored and the fields keep their
+                // contents.
+                if (value != null && value.AddressFamily == AddressFamily.InterNetwork)
                 {
                     _ip = value;
                     byte[] bytes = _ip.GetAddressBytes();
