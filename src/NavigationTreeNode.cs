@@ -84,7 +84,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 			Type type = this.GetType();
 			ConstructorInfo constructor = type.GetConstructor(Type.EmptyTypes);
 
-			return constructor.Invoke(null) as NavigationTreeNode;
+			return constructor != null ? constructor.Invoke(null) as NavigationTreeNode : null;
 		}
 
 		/// <summary>
@@ -139,6 +139,17 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 			// Update sub nodes
 			if (updateAll || propertyName == "ChildItems")
 			{
+				// The old child nodes let go of their view models.
+				foreach (TreeNode oldNode in this.Nodes)
+				{
+					NavigationTreeNode oldChildNode = oldNode as NavigationTreeNode;
+
+					if (oldChildNode != null)
+					{
+						oldChildNode.ReleaseViewModelElement();
+					}
+				}
+
 				this.Nodes.Clear();
 
 				if (this.ViewModelElement != null && this.ViewModelElement.ChildItems != null)
