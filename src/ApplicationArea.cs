@@ -137,7 +137,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
         private static int GetGuiResourcesUserQuota()
         {
-            var registryQuotaValue = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\Windows", "GDIProcessHandleQuota", 0);
+            var registryQuotaValue = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\Windows", "USERProcessHandleQuota", 0);
             return Convert.ToInt32(registryQuotaValue, CultureInfo.InvariantCulture);
         }
 
