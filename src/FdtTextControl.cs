@@ -74,10 +74,10 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         }
 
         /// <summary>
-        /// Gets or sets a value indicating whether M_TextBoxAutoSize.
+        /// Gets or sets a value indicating whether the text box sizes itself to fit its contents.
         /// </summary>
         /// <value>
-        /// true: M_TextBox is automatically sized to fit its contents.
+        /// true: the text box is automatically sized to fit its contents.
         /// false proposes the control's size is required in the xml definition ot the FDT package.
         /// </value>
         public bool TextBoxAutoSize { get; set; }

@@ -101,7 +101,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
       get
       {
         // Null when there is no host panel or when the host does not hold exactly one control.
-        return GetDtmSepcificAreaControl();
+        return GetDtmSpecificAreaControl();
       }
       set
       {
@@ -161,7 +161,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
       ResizeControls(true, true);
     }
 
-    private Control GetDtmSepcificAreaControl()
+    private Control GetDtmSpecificAreaControl()
     {
       if (Controls.ContainsKey(DtmSpecificAreaHostId) == false)
         return null;

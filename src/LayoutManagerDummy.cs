@@ -58,16 +58,16 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 			_applicationView = applicationView;
 			Controls = items;
 
-			List<Control> layoutItemConttrols = new List<Control>(items.Count);
+			List<Control> layoutItemControls = new List<Control>(items.Count);
 
 			foreach (ILayoutItem item in items)
 			{
 				item.Control.Location = item.LayoutLocation;
 
-				layoutItemConttrols.Add(item.Control);
+				layoutItemControls.Add(item.Control);
 			}
 
-			_applicationView.Controls.AddRange(layoutItemConttrols.ToArray());
+			_applicationView.Controls.AddRange(layoutItemControls.ToArray());
 		}
 
 		#endregion

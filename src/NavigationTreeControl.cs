@@ -132,7 +132,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 		}
 
 		/// <summary>
-		/// Fügendie <see cref="IUiManager"/> Referenz um null zu setzen.
+		/// Fügendie <see cref="UiManager"/> Referenz um null zu setzen.
 		/// </summary>
 		public void ReleaseUiManager()
 		{
@@ -140,7 +140,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 		}
 
 		/// <summary>
-		/// Fügen die <see cref="IUiManager"/> Referenz dem Controller. 
+		/// Fügen die <see cref="UiManager"/> Referenz dem Controller. 
 		/// </summary>
 		/// <param name="uiManager">Referenz des UiManagers</param>
 		public void SetUiManager(UiManager uiManager)

@@ -271,7 +271,7 @@ namespace  SydaRio.DtmManager.DtmUi.WinFormsControls
 		/// <summary>
 		/// Height of the text field unit label.
 		/// </summary>
-		public const Int32 TextFieldUnitLableHeight = 24;
+		public const Int32 TextFieldUnitLabelHeight = 24;
 
 		/// <summary>
 		/// Default width of a text field.

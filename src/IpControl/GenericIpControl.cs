@@ -2,7 +2,7 @@
  * IPv4 entry control built from four TFieldControl fields and three dot labels. The fields hold
  * the four address bytes: IpAddress and Text read and write them, and Text = Text writes the
  * current value back to the fields. Fields raise FocusTransferred events, and
- * HandleFieldFocusTransferfed moves focus to a neighbour or to the first or last field. The
+ * HandleFieldFocusTransferred moves focus to a neighbour or to the first or last field. The
  * control paints its own background and border. UpdateMinimumSize measures the font and must run
  * again after the font changes.
  */
@@ -65,7 +65,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
                 field.CreateControl();
                 field.Leave += HandleFieldLeave;
                 // Fields ask the parent for focus moves instead of moving focus themselves.
-                field.FocusTransferred += HandleFieldFocusTransferfed;
+                field.FocusTransferred += HandleFieldFocusTransferred;
                 field.KeyPress += HandleFieldKeyPress;
             }
 
@@ -301,7 +301,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
         #endregion
 
         #region Event Handlers
-        private void HandleFieldFocusTransferfed(object sender, FocusTransferredEventArgs e)
+        private void HandleFieldFocusTransferred(object sender, FocusTransferredEventArgs e)
         {
             // Home and End always go to the first or last field with nothing selected, whichever
             // field sent them.
