@@ -5,15 +5,12 @@ using System.Windows.Forms;
 
 using SydaRio.DtmManager.DtmUi.ViewModel;
 
-using M_Data = System.Char;
-using M_ViewModelFdtType = SydaRio.DtmManager.DtmUi.ViewModel.PackedAsciiControlViewModel;
-
 namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 {
     /// <summary>
     /// FDTタイプ PackedAsciiControlのUIクラス
     /// </summary>
-    public class FdtPackedAsciiControl : FdtTextControl, IDtmUiArea<M_ViewModelFdtType>
+    public class FdtPackedAsciiControl : FdtTextControl, IDtmUiArea<PackedAsciiControlViewModel>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="FdtPackedAsciiControl"/> class.
@@ -77,7 +74,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             }
 
             //バックスペース文字は有効。親ハンドルでそれぞれやってください。
-            M_Data inputCharacter = e.KeyChar;
+            char inputCharacter = e.KeyChar;
 
             //バックスペースならくるときもある、またはReturnの場合、エラーを出さないようにして文字を通す
             if (inputCharacter == '\b' || inputCharacter == '\r')
