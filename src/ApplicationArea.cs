@@ -191,16 +191,16 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         {
             if (!_handlePropertyChangedEvents)
                 return;
-            var empty = string.IsNullOrEmpty(args.PropertyName);
+            var updateAll = string.IsNullOrEmpty(args.PropertyName);
             // ReSharper disable PossibleNullReferenceException
-            if (empty || args.PropertyName == "CurrentViewId")
+            if (updateAll || args.PropertyName == "CurrentViewId")
             // ReSharper restore PossibleNullReferenceException
             {
                 UpdateCurrentView();
             }
 
             // ReSharper disable PossibleNullReferenceException
-            if (empty || args.PropertyName == "CacheSize")
+            if (updateAll || args.PropertyName == "CacheSize")
             // ReSharper restore PossibleNullReferenceException
             {
                 UpdateCacheSize();

@@ -87,28 +87,28 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
         private void UpdateProperty(string propertyName)
         {
-            var empty = string.IsNullOrEmpty(propertyName);
+            var updateAll = string.IsNullOrEmpty(propertyName);
 
-            if (empty || propertyName == "Enabled" || propertyName == "ReadOnly")
+            if (updateAll || propertyName == "Enabled" || propertyName == "ReadOnly")
             {
                 // A read-only bit is shown disabled and removed from the tab order.
                 Enabled = ViewModelElement.Enabled && !ViewModelElement.ReadOnly;
                 TabStop = Enabled;
             }
 
-            if (empty || propertyName == "Label")
+            if (updateAll || propertyName == "Label")
             {
                 Text = ViewModelElement.Label;
             }
 
-            if (empty || propertyName == "BitSet")
+            if (updateAll || propertyName == "BitSet")
             {
                 // Setting Checked raises CheckedChanged, which writes the same value back to
                 // BitSet.
                 Checked = ViewModelElement.BitSet;
             }
 
-            if (empty || propertyName == "Tooltip")
+            if (updateAll || propertyName == "Tooltip")
             {
                 // Tooltips set before SetApplicationView is called are only applied on the next
                 // Tooltip change or attach.

@@ -91,19 +91,19 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
       /// <param name="propertyName">Name of the property.</param>
       protected void OnButtonControlPropertyChanged(string propertyName)
       {
-         bool noName = string.IsNullOrEmpty(propertyName);
-         if (noName || propertyName == "Label")
+         bool updateAll = string.IsNullOrEmpty(propertyName);
+         if (updateAll || propertyName == "Label")
          {
             _button.Text = ViewModelElement.Label;
          }
 
-         if (noName || propertyName == "Enabled")
+         if (updateAll || propertyName == "Enabled")
          {
             _button.Enabled = ViewModelElement.Enabled;
             this.TabStop = _button.Enabled;
          }
 
-         if (noName || propertyName == "Tooltip")
+         if (updateAll || propertyName == "Tooltip")
          {
             SetTooltip(_button, ViewModelElement.Tooltip);
          }

@@ -49,18 +49,18 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
 		protected void OnComboBoxParameterControlPropertyChanged (string propertyName)
 		{
-			bool all = string.IsNullOrEmpty (propertyName);
+			bool updateAll = string.IsNullOrEmpty (propertyName);
 
-			if (all || propertyName == "Choices") {
+			if (updateAll || propertyName == "Choices") {
 				// Populate combo box items
 				this.SetChoices (this.ViewModelElement.Choices);
 				this.SetValue (this.ViewModelElement.Value);
 			}
-			if (all || propertyName == "Enabled" || propertyName == "ReadOnly") {
+			if (updateAll || propertyName == "Enabled" || propertyName == "ReadOnly") {
 				this._comboBox.Enabled = this.ViewModelElement.Enabled && !this.ViewModelElement.ReadOnly;
 				this.TabStop = this._comboBox.Enabled;
 			}
-			if (all || propertyName == "Value") {
+			if (updateAll || propertyName == "Value") {
 				this.SetValue (this.ViewModelElement.Value);
 			}
 		}

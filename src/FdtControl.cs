@@ -118,20 +118,20 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
          // A null or empty name means every layout property is refreshed, which is how a newly
          // attached view model is loaded in full.
-         bool noName = string.IsNullOrEmpty(propertyName);
-         if (noName || propertyName == "Column")
+         bool updateAll = string.IsNullOrEmpty(propertyName);
+         if (updateAll || propertyName == "Column")
          {
             Column = controlViewModel.Column;
          }
 
          // Either coordinate changing rebuilds the whole point from both current values.
-         if (noName || propertyName == "LocationX" ||
+         if (updateAll || propertyName == "LocationX" ||
              propertyName == "LocationY")
          {
             LayoutLocation = new Point(controlViewModel.LocationX, controlViewModel.LocationY);
          }
 
-         if (noName || propertyName == "NewRow")
+         if (updateAll || propertyName == "NewRow")
          {
             NewRow = controlViewModel.NewRow;
          }

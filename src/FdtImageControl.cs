@@ -109,29 +109,29 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         /// <param name="propertyName">Name of the property.</param>
         protected void OnImageParameterControlPropertyChanged(string propertyName)
         {
-            bool isAllUpdate = string.IsNullOrEmpty(propertyName);      //プロパティ全部初期化する場合
+            bool updateAll = string.IsNullOrEmpty(propertyName);      //プロパティ全部初期化する場合
 
-            if (isAllUpdate || propertyName == "Height")
+            if (updateAll || propertyName == "Height")
             {
                 _specifiedSize.Height = ViewModelElement.Height;
             }
 
-            if (isAllUpdate || propertyName == "ImagePath")
+            if (updateAll || propertyName == "ImagePath")
             {
                 _imagePath = ViewModelElement.ImagePath;
             }
 
-            if (isAllUpdate || propertyName == "Label")
+            if (updateAll || propertyName == "Label")
             {
                 _pictureBox.Text = ViewModelElement.Label;
             }
 
-            if (isAllUpdate || propertyName == "ResourceId")
+            if (updateAll || propertyName == "ResourceId")
             {
                 _resourceId = ViewModelElement.ResourceId;
             }
 
-            if (isAllUpdate || propertyName == "Width")
+            if (updateAll || propertyName == "Width")
             {
                 _specifiedSize.Width = ViewModelElement.Width;
             }

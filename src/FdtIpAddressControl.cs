@@ -94,13 +94,13 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
       /// <param name="propertyName">Name of the property.</param>
       protected void OnIpParameterControlPropertyChanged(string propertyName)
       {
-         bool noName = string.IsNullOrEmpty(propertyName);
-         if (noName || propertyName == "Value")
+         bool updateAll = string.IsNullOrEmpty(propertyName);
+         if (updateAll || propertyName == "Value")
          {
             _valueControl.IpAddress = ViewModelElement.Value;
          }
 
-         if (noName || propertyName == "Enabled" ||
+         if (updateAll || propertyName == "Enabled" ||
              propertyName == "ReadOnly")
          {
             _valueControl.Enabled = ViewModelElement.Enabled && !ViewModelElement.ReadOnly;

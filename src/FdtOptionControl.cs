@@ -105,26 +105,26 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
       /// <param name="propertyName">Name of the property.</param>
       protected void OnOptionParameterControlPropertyChanged(string propertyName)
       {
-         bool noName = string.IsNullOrEmpty(propertyName);
+         bool updateAll = string.IsNullOrEmpty(propertyName);
          // Choices run before enabled state and value, so both apply to buttons that already exist
          // when everything is refreshed at once.
-         if (noName || propertyName == "Choices")
+         if (updateAll || propertyName == "Choices")
          {
             SetChoices(ViewModelElement.Choices);
             // Choices that come after the attach are laid out here; the attach lays out its own.
-            if (!noName)
+            if (!updateAll)
             {
                ResizeControls();
             }
          }
 
-         if (noName || propertyName == "Enabled" ||
+         if (updateAll || propertyName == "Enabled" ||
              propertyName == "ReadOnly")
          {
             SetEnabled(ViewModelElement.Enabled && !ViewModelElement.ReadOnly);
          }
 
-         if (noName || propertyName == "Value")
+         if (updateAll || propertyName == "Value")
          {
             SetValue(ViewModelElement.Value);
          }

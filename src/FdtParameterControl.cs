@@ -124,28 +124,28 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
       /// <param name="propertyName">Name of the property.</param>
       protected void OnParameterControlPropertyChanged(ParameterControlViewModel parameterControlViewModel, string propertyName)
       {
-         bool noName = string.IsNullOrEmpty(propertyName);
-         if (noName || propertyName == "Label")
+         bool updateAll = string.IsNullOrEmpty(propertyName);
+         if (updateAll || propertyName == "Label")
          {
             UpdateLabel(parameterControlViewModel);
          }
 
-         if (noName || propertyName == "LabelLines")
+         if (updateAll || propertyName == "LabelLines")
          {
             UpdateLabelLines(parameterControlViewModel);
          }
 
-         if (noName || propertyName == "Unit")
+         if (updateAll || propertyName == "Unit")
          {
             UpdateUnit(parameterControlViewModel);
          }
 
-         if (noName || propertyName == "Visible")
+         if (updateAll || propertyName == "Visible")
          {
             UpdateVisible(parameterControlViewModel);
          }
 
-         if (noName || propertyName == "Tooltip")
+         if (updateAll || propertyName == "Tooltip")
          {
             UpdateTooltip(parameterControlViewModel);
          }

@@ -169,9 +169,9 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         /// <param name="propertyName">Property name of TextControlViewModel changed.</param>
         protected void OnTextParameterControlPropertyChanged(string propertyName)
         {
-            bool isAllUpdate = string.IsNullOrEmpty(propertyName);      //プロパティ全部初期化する場合
+            bool updateAll = string.IsNullOrEmpty(propertyName);      //プロパティ全部初期化する場合
 
-            if (isAllUpdate || propertyName == "Value")
+            if (updateAll || propertyName == "Value")
             {
                 _textBox.Text = ViewModelElement.Value;
                 _textBox.Modified = false;
@@ -179,12 +179,12 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 ValidateTextValue();
             }
 
-            if (isAllUpdate || propertyName == "Enabled" || propertyName == "ReadOnly")
+            if (updateAll || propertyName == "Enabled" || propertyName == "ReadOnly")
             {
                 _textBox.ReadOnly = !ViewModelElement.Enabled || ViewModelElement.ReadOnly;
             }
 
-            if (isAllUpdate || propertyName == "StringLength")
+            if (updateAll || propertyName == "StringLength")
             {
                 MaxLength = ViewModelElement.StringLength;
             }

@@ -251,14 +251,14 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 		/// <param name="propertyName">Name der Eigenschaft.</param>
 		private void UpdateProperty(string propertyName)
 		{
-			bool update_all = string.IsNullOrEmpty(propertyName);
+			bool updateAll = string.IsNullOrEmpty(propertyName);
 
-			if (update_all || propertyName == "State")
+			if (updateAll || propertyName == "State")
 			{
 				this.State = this.ViewModelElement.State;
 			}
 
-			if (update_all || propertyName == "StateMessage")
+			if (updateAll || propertyName == "StateMessage")
 			{
 				this.StateMessage = this.ViewModelElement.StateMessage;
 			}
