@@ -98,10 +98,10 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             {
                 if (ViewModelElement.CacheSize == 0)
                 {
-                    var viewModelElement = _currentView.Control as IDtmUiArea;
-                    if (viewModelElement != null)
+                    var dtmUiArea = _currentView.Control as IDtmUiArea;
+                    if (dtmUiArea != null)
                     {
-                        viewModelElement.ReleaseViewModelElement();
+                        dtmUiArea.ReleaseViewModelElement();
                     }
                     _currentView.Control.Dispose();
                 }
@@ -247,10 +247,10 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 var cacheEntry = _cachedViews[size];
                 _cachedViews.RemoveAt(size);
                 
-                var viewModelElement = cacheEntry.Control as IDtmUiArea;
-                if (viewModelElement != null)
+                var dtmUiArea = cacheEntry.Control as IDtmUiArea;
+                if (dtmUiArea != null)
                 {
-                    viewModelElement.ReleaseViewModelElement();
+                    dtmUiArea.ReleaseViewModelElement();
                 }
                 cacheEntry.Control.Dispose();
             }

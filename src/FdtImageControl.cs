@@ -264,7 +264,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             private readonly uint _resourceId;
             private readonly Size _size;
             private readonly bool _usePath;
-            private readonly bool _useRealSize;
+            private readonly bool _useSpecifiedSize;
 
             /// <summary>
             /// Initializes a new instance of the <see cref="ImageInfo"/> class.
@@ -281,7 +281,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
                 //設定フラグ取得
                 _usePath = !string.IsNullOrEmpty(_imagePath);
-                _useRealSize = _size.Width != 0 && _size.Height != 0;
+                _useSpecifiedSize = _size.Width != 0 && _size.Height != 0;
             }
 
             /// <summary>
@@ -294,7 +294,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             public bool Equals(ImageInfo target)
             {
                 //チェック
-                if (target == null || target._usePath != _usePath || target._useRealSize != _useRealSize)
+                if (target == null || target._usePath != _usePath || target._useSpecifiedSize != _useSpecifiedSize)
                 {
                     return false;
                 }
@@ -318,7 +318,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 }
 
                 //イメージサイズが指定されている場合
-                if (_useRealSize && (target._size != _size))
+                if (_useSpecifiedSize && (target._size != _size))
                 {
                     return false;
                 }
@@ -381,7 +381,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 }
 
                 //イメージサイズが指定されている場合
-                if (_useRealSize && image != null && image.Size != _size)
+                if (_useSpecifiedSize && image != null && image.Size != _size)
                 {
                     //読み込んだ元画像は縮尺後に破棄する
                     using (Image originalImage = image)

@@ -58,9 +58,9 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
 		protected virtual void OnUpdateUi (int reason, object details)
 		{
-			var applicationViewUpdates = this.ActiveApplicationView;
-			if (applicationViewUpdates != null) {
-				applicationViewUpdates.UpdateUi (reason, details);
+			var applicationView = this.ActiveApplicationView;
+			if (applicationView != null) {
+				applicationView.UpdateUi (reason, details);
 			}
 		}
 
