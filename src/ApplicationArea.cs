@@ -286,8 +286,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                     Control view = null;
                     if (viewTemplate != null)
                     {
-                        var winFormsViewTemplate = viewTemplate;
-                        view = winFormsViewTemplate.CreateControl(viewModel, _uiManager);
+                        view = viewTemplate.CreateControl(viewModel, _uiManager);
                     }
                     else if (_uiManager.LogService != null)
                         _uiManager.LogService.LogMessage(LogLevel.Debug, GetType().FullName,

@@ -24,9 +24,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         {
             InitializeComponent();
             // The tooltip is owned by components, so it is disposed with this view.
-            var tt = new ToolTip(components) {IsBalloon = true};
-
-            _tooltipControl = tt;
+            _tooltipControl = new ToolTip(components) {IsBalloon = true};
         }
 
         #endregion Constructors 

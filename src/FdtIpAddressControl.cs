@@ -136,7 +136,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
       private void HandleKeyPress(object sender, KeyPressEventArgs e)
       {
-         if ((e.KeyChar == '\r' || e.KeyChar == '\r') && ViewModelElement != null)
+         if (e.KeyChar == '\r' && ViewModelElement != null)
          {
             ViewModelElement.Value = _valueControl.IpAddress;
             e.Handled = true;

@@ -453,9 +453,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 			{
 				foreach (NavigationElementViewModel item in this.ViewModelElement.RootElements)
 				{
-					NavigationTreeNode creationNode = this.CreateTreeNode(item);
-
-					this.Nodes.Add(creationNode);
+					this.Nodes.Add(this.CreateTreeNode(item));
 				}
 			}
 

@@ -336,7 +336,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls.IpControl
         private void HandleFieldKeyPress(object sender, KeyPressEventArgs e)
         {
             // Enter writes the parsed address back to the fields.
-            if (e.KeyChar == (char)Keys.Return || e.KeyChar == (char)Keys.Return)
+            if (e.KeyChar == (char)Keys.Return)
                 Text = Text;
             // Raises KeyPress on the outer control too, so its subscribers see keys typed in any
             // field.
