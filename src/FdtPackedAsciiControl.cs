@@ -113,13 +113,13 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 {
                     //クリップボードからのテキスト取得
                     // ※ 貼り付け形式は TEXT に限られるそうなので、それでOKとする。
-                    string strPack = Clipboard.GetText();
+                    string clipboardText = Clipboard.GetText();
 
                     //確実に取得できました。
-                    for (int i = 0; i < strPack.Length; i++)
+                    for (int i = 0; i < clipboardText.Length; i++)
                     {
                         //対応していない文字が含まれているなら抑止
-                        if (!ViewModelElement.ValidatePackedAsciiChar(char.ToUpperInvariant(strPack[i])))
+                        if (!ViewModelElement.ValidatePackedAsciiChar(char.ToUpperInvariant(clipboardText[i])))
                         {
                             isCancel = true;
                             break;

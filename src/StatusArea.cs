@@ -98,9 +98,9 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 			{
 				// Rotates a copy instead of the shown bitmap, assigns the copy and then disposes
 				// the bitmap it replaced, so only one frame is held at a time.
-				Image tmpImage = new Bitmap(image);
-				tmpImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
-				_communicationInProgress.Image = tmpImage;
+				Image rotatedImage = new Bitmap(image);
+				rotatedImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
+				_communicationInProgress.Image = rotatedImage;
 				image.Dispose();
 			}
 		}

@@ -343,11 +343,11 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls {
 				}
 
 				// iterate through control tree
-				foreach (Control controlTmp in control.Controls)
+				foreach (Control childControl in control.Controls)
 				{
 					// The recursion covers the whole subtree, so adding or removing a panel
 					// handles everything inside it.
-					ConnectEventHandlers(controlTmp, connect);
+					ConnectEventHandlers(childControl, connect);
 				}
 			}
 		}
