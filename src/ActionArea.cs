@@ -130,11 +130,11 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             {
                 // Custom buttons flow left to right from a 10 pixel margin with a 10 pixel gap, so
                 // the third one starts at Left 230.
-                var left = 10;
+                var left = UiControlConstants.ActionAreaButtonDistance;
                 for (var i = 0; i < ViewModelElement.CustomButtons.Count; i++)
                 {
                     var viewModelCustom = ViewModelElement.CustomButtons[i];
-                    var button = new ActionAreaButton {Size = new System.Drawing.Size(100, 28)};
+                    var button = new ActionAreaButton {Size = new System.Drawing.Size(UiControlConstants.ActionAreaButtonWidth, UiControlConstants.ActionAreaButtonHeight)};
                     button.Top = bottom - button.Height;
                     button.Left = left;
                     button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
@@ -172,7 +172,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 right = pictureBox.Left - 10;
                 // The marker is the width taken from the right edge plus a 30 pixel margin for the
                 // custom buttons.
-                _customAreaMarker = Width - pictureBox.Left + 30;
+                _customAreaMarker = Width - pictureBox.Left + UiControlConstants.ActionAreaSeparationSpaceWidth;
             }
 
             return right;
@@ -194,7 +194,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 for (var i = ViewModelElement.StandardButtons.Count - 1; i >= 0; i--)
                 {
                     var viewModelStandard = ViewModelElement.StandardButtons[i];
-                    var button = new ActionAreaButton {Size = new System.Drawing.Size(100, 28)};
+                    var button = new ActionAreaButton {Size = new System.Drawing.Size(UiControlConstants.ActionAreaButtonWidth, UiControlConstants.ActionAreaButtonHeight)};
                     button.Top = bottom - button.Height;
                     button.Left = right - button.Width;
                     button.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
@@ -205,7 +205,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                     right = button.Left - 10;
                     // Recomputed on each button, so after the loop it reflects the leftmost
                     // standard button.
-                    _customAreaMarker = Width - button.Left + 30;
+                    _customAreaMarker = Width - button.Left + UiControlConstants.ActionAreaSeparationSpaceWidth;
                 }
             }
         }

@@ -204,7 +204,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             labelControl.Location = Point.Empty;
             // The label is sized as if it were 160 by 24. If it wraps, top alignment keeps the
             // first line level with the icon and the first check box.
-            labelControl.Size = this.CalculateLabelSize(160, 24);
+            labelControl.Size = this.CalculateLabelSize(UiControlConstants.FdtControlLabelWidth, UiControlConstants.BitEnumLabelHeight);
             if (LabelLines > 1) labelControl.TextAlign = ContentAlignment.TopLeft;
 
             //相対的な制御要素の大きさ
@@ -213,7 +213,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             // ステートコントロール設定
             stateIconControl.Left = labelControl.Right;
             stateIconControl.Top = 0;
-            stateIconControl.Size= new Size(16, 16);
+            stateIconControl.Size= new Size(UiControlConstants.IconWidth, UiControlConstants.IconHeight);
             // The total height is the tallest of the label, icon and check-box column, built up
             // step by step.
             totalHeight = (totalHeight > stateIconControl.Height) ? totalHeight : stateIconControl.Height;
@@ -236,7 +236,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             // Check boxes stack down one column, 10 px right of the icon, each 16 px tall with a
             // 10 px gap. For example, three boxes end at top 78, giving 68 once the trailing gap
             // is removed.
-            int checkLeftLocation = stateIconControl.Right + 10;
+            int checkLeftLocation = stateIconControl.Right + UiControlConstants.BitEnumGapIconCheckbox;
             int checkTopLocation = 0;
 
             //ビットチェック群を並べる
@@ -246,14 +246,14 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
                 bitEnumeratedCheckBox.Top = checkTopLocation;
 
                 //大きさは最大のチェック文字列幅に応じる
-                bitEnumeratedCheckBox.Size = new Size(maxStringWidth + 30, 16);
-                checkTopLocation += bitEnumeratedCheckBox.Height + 10;
+                bitEnumeratedCheckBox.Size = new Size(maxStringWidth + UiControlConstants.BitEnumCheckboxWidthAndGapToTheLabel, UiControlConstants.BitEnumCheckboxHeight);
+                checkTopLocation += bitEnumeratedCheckBox.Height + UiControlConstants.BitEnumGapCheckboxVertical;
             }
 
             //子要素を格納する
             Controls.AddRange(_bitEnumeratedCheckBoxes);
 
-            int checkTotalHeight = checkTopLocation - 10;
+            int checkTotalHeight = checkTopLocation - UiControlConstants.BitEnumGapCheckboxVertical;
             totalHeight = (totalHeight > checkTotalHeight) ? totalHeight : checkTotalHeight;
 
             // 単位表示をオフにする

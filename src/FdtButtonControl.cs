@@ -143,7 +143,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
       private void ResizeControls()
       {
-         Size itemSize = new Size(150, 28);
+         Size itemSize = new Size(UiControlConstants.ButtonWidth, UiControlConstants.ButtonHeight);
          this.Size = itemSize;
          _button.Size = itemSize;
       }

@@ -139,8 +139,8 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
         private void ResizeControls()
         {
             //大きさ設定
-            int width = _controlWidth != 0 ? _controlWidth : 400;
-            int height = _controlHeight != 0 ? _controlHeight : 20;
+            int width = _controlWidth != 0 ? _controlWidth : UiControlConstants.CaptionWidth;
+            int height = _controlHeight != 0 ? _controlHeight : UiControlConstants.CaptionHeight;
 
             //大きさ設定
             Size = new Size(width, height);

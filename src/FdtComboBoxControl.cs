@@ -118,23 +118,23 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 			ParameterStateIcon icon = this.StateIconControl;
 
 			label.Location = Point.Empty;
-			label.Size = this.CalculateLabelSize (160, 24);
+			label.Size = this.CalculateLabelSize (UiControlConstants.FdtControlLabelWidth, UiControlConstants.ComboboxLabelHeight);
 			int height = label.Height;
 
 			icon.Left = label.Right;
 			icon.Top = 0;
-			icon.Size = new Size (16, 16);
+			icon.Size = new Size (UiControlConstants.IconWidth, UiControlConstants.IconHeight);
 			height = height > icon.Height ? height : icon.Height;
 
-			this._comboBox.Left = icon.Right + 10;
+			this._comboBox.Left = icon.Right + UiControlConstants.ComboboxGapIconCombo;
 			this._comboBox.Top = 0;
-			int width = this._controlWidth != 0 ? this._controlWidth : 150;
-			this._comboBox.Size = new Size (width, 24);
+			int width = this._controlWidth != 0 ? this._controlWidth : UiControlConstants.ComboboxWidth;
+			this._comboBox.Size = new Size (width, UiControlConstants.ComboboxHeight);
 			height = height > this._comboBox.Height ? height : this._comboBox.Height;
 
-			unit.Left = this._comboBox.Right + 10;
+			unit.Left = this._comboBox.Right + UiControlConstants.ComboboxGapComboUnit;
 			unit.Top = 0;
-			unit.Size = new Size (50, 24);
+			unit.Size = new Size (UiControlConstants.ComboboxUnitLabelWidth, UiControlConstants.ComboboxUnitLabelHeight);
 			height = height > unit.Height ? height : unit.Height;
 
 			this.Size = new Size (unit.Right, height);

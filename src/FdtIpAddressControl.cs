@@ -164,7 +164,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
          ParameterStateIcon stateIcon = StateIconControl;
 
          label.Location = Point.Empty;
-         label.Size = CalculateLabelSize(160, 24);
+         label.Size = CalculateLabelSize(UiControlConstants.FdtControlLabelWidth, 24);
          if (LabelLines > 1)
          {
             label.TextAlign = ContentAlignment.TopLeft;
@@ -174,7 +174,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
          stateIcon.Left = label.Right;
          stateIcon.Top = 0;
-         stateIcon.Size = new Size(16, 16);
+         stateIcon.Size = new Size(UiControlConstants.IconWidth, UiControlConstants.IconHeight);
          height = height > stateIcon.Height ? height : stateIcon.Height;
 
          _valueControl.Left = stateIcon.Right + 10;

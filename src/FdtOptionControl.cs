@@ -206,7 +206,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
          ParameterStateIcon stateIcon = StateIconControl;
 
          label.Location = Point.Empty;
-         label.Size = CalculateLabelSize(160, 24);
+         label.Size = CalculateLabelSize(UiControlConstants.FdtControlLabelWidth, 24);
          if (LabelLines > 1)
          {
             label.TextAlign = ContentAlignment.TopLeft;
@@ -216,7 +216,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
          stateIcon.Left = label.Right;
          stateIcon.Top = 0;
-         stateIcon.Size = new Size(16, 16);
+         stateIcon.Size = new Size(UiControlConstants.IconWidth, UiControlConstants.IconHeight);
          height = height > stateIcon.Height ? height : stateIcon.Height;
 
          int unitWidth = 0;
@@ -233,9 +233,9 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
             // Buttons are at least 160 pixels wide plus 30 for the radio glyph, even for short
             // texts.
-            if (160 > unitWidth)
+            if (UiControlConstants.OptionRadioButtonWidth > unitWidth)
             {
-               unitWidth = 160;
+               unitWidth = UiControlConstants.OptionRadioButtonWidth;
             }
 
             int top = 0;

@@ -100,7 +100,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 
 		private void ResizeControls ()
 		{
-			int height = this.ControlHeight != 0 ? this.ControlHeight : 20;
+			int height = this.ControlHeight != 0 ? this.ControlHeight : UiControlConstants.StaticTextHeight;
 
 			if (this.LabelLines > 1) {
 				Size stringSize = Utility.MeasureLabelString (this._label, "w");
@@ -110,7 +110,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 				}
 			}
 
-			this._label.Width = this.ControlWidth != 0 ? this.ControlWidth : 400;
+			this._label.Width = this.ControlWidth != 0 ? this.ControlWidth : UiControlConstants.StaticTextWidth;
 			this._label.Height = height;
 
 			this.Size = this._label.Size;

@@ -296,7 +296,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             // ラベルコントロール設定
             System.Windows.Forms.Label labelControl = this.LabelControl;
             labelControl.Location = new System.Drawing.Point(0, 0);
-            labelControl.Size = this.CalculateLabelSize(160, 24);
+            labelControl.Size = this.CalculateLabelSize(UiControlConstants.FdtControlLabelWidth, UiControlConstants.TextFieldLabelHeight);
             if (LabelLines > 1) labelControl.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 
             // 単位コントロール設定
@@ -311,11 +311,11 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             // ステートコントロール設定
             stateIconControl.Left = labelControl.Right;
             stateIconControl.Top = 0;
-            stateIconControl.Size= new System.Drawing.Size(16, 16);            
+            stateIconControl.Size= new System.Drawing.Size(UiControlConstants.IconWidth, UiControlConstants.IconHeight);            
             totalHeight = (totalHeight > stateIconControl.Height) ? totalHeight : stateIconControl.Height;
 
             // テキストの大きさ指定
-            int objectDefaultWidth = ControlWidth != 0 ? ControlWidth : 150;
+            int objectDefaultWidth = ControlWidth != 0 ? ControlWidth : UiControlConstants.TextFieldWidth;
             int maxWidth = objectDefaultWidth;
             if (this.TextBoxAutoSize && MaxLength > 0)
             {
@@ -324,17 +324,17 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             }
 
             // 入力欄の大きさ指定
-            _textBox.Left = stateIconControl.Right + 10;
+            _textBox.Left = stateIconControl.Right + UiControlConstants.TextFieldGapIconText;
             _textBox.Top = 0;
 
-            int objectDefaultHeight = ControlHeight != 0 ? ControlHeight : 24;
+            int objectDefaultHeight = ControlHeight != 0 ? ControlHeight : UiControlConstants.TextFieldHeight;
             _textBox.Size = new System.Drawing.Size(maxWidth, objectDefaultHeight);
             totalHeight = (totalHeight > _textBox.Height) ? totalHeight : _textBox.Height;
 
             // 単位コントロール設定
-            unitControl.Left = _textBox.Right + 10;
+            unitControl.Left = _textBox.Right + UiControlConstants.TextFieldGapTextUnit;
             unitControl.Top = 0;
-            unitControl.Size= new System.Drawing.Size(50, 24);
+            unitControl.Size= new System.Drawing.Size(UiControlConstants.TextFieldUnitLabelWidth, UiControlConstants.TextFieldUnitLabelHeight);
             totalHeight = (totalHeight > unitControl.Height) ? totalHeight : unitControl.Height;
 
             //全体の大きさも変更しておく

@@ -68,7 +68,7 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 				var control = item.Control;
 
 				control.Anchor = AnchorStyles.Left | AnchorStyles.Top;
-				control.Margin = new Padding(8, 8, 8, 0);
+				control.Margin = new Padding(UiControlConstants.HorizontalControlGap, UiControlConstants.VerticalControlGap, UiControlConstants.HorizontalControlGap, 0);
 
 				itemControls.Add(item.Control);
 			}

@@ -207,9 +207,9 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 				this.ImageList = new ImageList();
 
 				this.ImageList.ColorDepth = ColorDepth.Depth32Bit;
-				this.ImageList.ImageSize = new Size(16, 16);
+				this.ImageList.ImageSize = new Size(UiControlConstants.IconWidth, UiControlConstants.IconHeight);
 
-				Bitmap image = new Bitmap(16, 16); // Empty image
+				Bitmap image = new Bitmap(UiControlConstants.IconWidth, UiControlConstants.IconHeight); // Empty image
 
 				image.MakeTransparent(image.GetPixel(0, 0));
 
