@@ -67,9 +67,6 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             //チェック
             if (e == null)
             {
-                // Backspace and Enter always pass through, so editing and the base Enter handling
-                // still work; every other key is dropped unless the view model accepts its
-                // upper-case form.
                 throw new ArgumentNullException("e");
             }
 
@@ -77,6 +74,9 @@ namespace SydaRio.DtmManager.DtmUi.WinFormsControls
             char inputCharacter = e.KeyChar;
 
             //バックスペースならくるときもある、またはReturnの場合、エラーを出さないようにして文字を通す
+            // Backspace and Enter always pass through, so editing and the base Enter handling
+            // still work; every other key is dropped unless the view model accepts its
+            // upper-case form.
             if (inputCharacter == '\b' || inputCharacter == '\r')
             {
                 //ビューモデルに通して大文字小文字チェックの要素も含める

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 using SydaRio.DtmManager.DtmUi.ViewModel;
 
-using NavigationElementViewModel = SydaRio.DtmManager.DtmUi.ViewModel.NavigationElementViewModel;
-
 namespace SydaRio.DtmManager.DtmUi.WinFormsControls
 {
 	/// <summary>
